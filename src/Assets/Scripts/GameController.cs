@@ -204,7 +204,7 @@ public class GameController : MonoBehaviour
 
     private void InitializeAnswers()
     {
-        file_path = Application.streamingAssetsPath + @"\" + FILE_WITH_QUESTIONS_NAME;
+        file_path = System.IO.Path.Combine(Application.streamingAssetsPath, FILE_WITH_QUESTIONS_NAME);
 
         List<string> all_lines = System.IO.File.ReadAllLines(file_path).ToList<string>();
 
