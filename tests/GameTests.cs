@@ -114,6 +114,17 @@ public class GameTests : IDisposable
     }
 
     [Fact]
+    public void NextRoundStartsWithNoMistakes()
+    {
+        Press(KeyCode.R, KeyCode.RightArrow, KeyCode.X, KeyCode.RightArrow, KeyCode.RightArrow);
+        Engine.RunFrame(null, 2);
+        Assert.Equal("----", Xes(board.right_xes));
+
+        Press(KeyCode.RightArrow, KeyCode.X, KeyCode.X);
+        Assert.Equal("xx--", Xes(board.right_xes));
+    }
+
+    [Fact]
     public void WAwardsTheRoundsPointsToTheAnsweringTeamOnlyWhenRevealing()
     {
         Press(KeyCode.R, KeyCode.Alpha1, KeyCode.Alpha3, KeyCode.W);

@@ -293,6 +293,9 @@ public class GameController : MonoBehaviour
             left_team_three_x_displayer.DisableBigX();
             right_team_three_x_displayer.DisableBigX();
             is_enemy_team_trying_to_steal_a_question = false;
+            mistakes_made = 0;
+            left_team_three_x_displayer.DisableAllXes();
+            right_team_three_x_displayer.DisableAllXes();
             game_state = GameState.FightingForQuestion;
             round_number++;
             main_game_UI.ActualiseRoundNumber(round_number);
