@@ -143,8 +143,9 @@ namespace UnityEngine.InputSystem
 
         public int FindBinding(InputBinding bindingMask, out InputAction action)
         {
-            int index = bindings.ToList().FindIndex(binding => binding.Matches(bindingMask));
-            action = index < 0 ? null : FindAction(bindings.ElementAt(index).action);
+            List<InputBinding> all = bindings.ToList();
+            int index = all.FindIndex(binding => binding.Matches(bindingMask));
+            action = index < 0 ? null : FindAction(all[index].action);
             return index;
         }
 
