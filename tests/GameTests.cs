@@ -125,12 +125,12 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void WAwardsTheRoundsPointsToTheAnsweringTeamOnlyWhenRevealing()
+    public void WAwardsTheRoundsPointsToTheAnsweringTeamOnceAndOnlyWhenRevealing()
     {
         Press(KeyCode.R, KeyCode.Alpha1, KeyCode.Alpha3, KeyCode.W);
         Assert.Equal("0", board.right_points.text);
 
-        Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.W);
+        Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.W, KeyCode.W);
         Assert.Equal("70", board.right_points.text);
         Assert.Equal("0", board.left_points.text);
     }

@@ -266,6 +266,8 @@ public class GameController : MonoBehaviour
             right_team_current_points += current_round_current_points;
             main_game_UI.ActualiseRightTeamPoints(right_team_current_points);
         }
+
+        current_round_current_points = 0;
     }
 
     private void DoStuffNeededForNextQuestion()
