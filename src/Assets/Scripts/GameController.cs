@@ -173,13 +173,13 @@ public class GameController : MonoBehaviour
         else if (Input.GetKeyDown(KeyCode.L)) 
         {
             currently_answering_team = AnsweringTeam.Left;
-            main_game_UI.SwitchCueerntlyAnsweringTeam(currently_answering_team);
+            main_game_UI.SwitchCurrentlyAnsweringTeam(currently_answering_team);
             Debug.Log("left");
         }
         else if (Input.GetKeyDown(KeyCode.R)) 
         {
             currently_answering_team = AnsweringTeam.Right;
-            main_game_UI.SwitchCueerntlyAnsweringTeam(currently_answering_team);
+            main_game_UI.SwitchCurrentlyAnsweringTeam(currently_answering_team);
             Debug.Log("right");
         }
     }

@@ -40,7 +40,7 @@ public class MainGameUI : MonoBehaviour
         round_number.text = number.ToString();
     }
 
-    public void SwitchCueerntlyAnsweringTeam(GameController.AnsweringTeam type)
+    public void SwitchCurrentlyAnsweringTeam(GameController.AnsweringTeam type)
     {
         if(type == GameController.AnsweringTeam.Left)
         {
