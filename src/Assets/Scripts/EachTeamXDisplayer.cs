@@ -9,10 +9,10 @@ public class EachTeamXDisplayer : MonoBehaviour
 
     public void DisableAllXes()
     {
-        StartCoroutine(DisablingXCorutine());
+        StartCoroutine(DisablingXCoroutine());
     }
 
-    IEnumerator DisablingXCorutine()
+    IEnumerator DisablingXCoroutine()
     {
         yield return new WaitForSeconds(2.0f);
 

@@ -193,7 +193,7 @@ public class GameController : MonoBehaviour
                 // Play sound
                 AudioController.Instance.PlayGivenSound(AudioSO.SpecificAudioType.TeamGuessedRightSound);
 
-                // Actualise pointts for given round
+                // Actualise points for given round
                 current_round_current_points += answer_list[which].GetPointsForAnAnswer();
                 main_game_UI.ActualiseCurrentRoundCurrentPoints(current_round_current_points);
             }
